@@ -329,13 +329,13 @@ namespace TalveTor . ProductFilter
     /// </summary>
     internal sealed class ProductManager
     {
-        class ProductItemComparer : IComparer<NASDongle . SiCASDongle . ProductItem>
+        class ProductItemComparer : IComparer<DALRONORDongle . SiCASDongle . ProductItem>
         {
             /// <summary>
             /// Null texts order before any non-null text, and two nulls are equal. Non-null texts
             /// use culture-sensitive string comparison.
             /// </summary>
-            public int Compare ( NASDongle . SiCASDongle . ProductItem x, NASDongle . SiCASDongle . ProductItem y )
+            public int Compare ( DALRONORDongle . SiCASDongle . ProductItem x, DALRONORDongle . SiCASDongle . ProductItem y )
             {
 
                 if ( x . Text != null || y . Text != null )
@@ -468,13 +468,13 @@ namespace TalveTor . ProductFilter
         /// Updates the name of the product.
         /// </summary>
         /// <param name="selectedDongle">The selected dongle.</param>
-        public void UpdateProductNames ( NASDongle . SiCASDongle selectedDongle )
+        public void UpdateProductNames ( DALRONORDongle . SiCASDongle selectedDongle )
         {
             int count = 1;
             int top = 0;
             for ( int i = 0; i < selectedDongle . FirmCodeItems . Products . Count; i++ )
             {
-                NASDongle . SiCASDongle . ProductItem item = selectedDongle . FirmCodeItems . Products [i];
+                DALRONORDongle . SiCASDongle . ProductItem item = selectedDongle . FirmCodeItems . Products [i];
 
 
                 // Null or empty text, and text that matches no key, both come back as an empty
@@ -520,7 +520,7 @@ namespace TalveTor . ProductFilter
         /// Sorts the product names.
         /// </summary>
         /// <param name="selectedDongle">The selected dongle.</param>
-        public void SortProductNames ( NASDongle . SiCASDongle selectedDongle )
+        public void SortProductNames ( DALRONORDongle . SiCASDongle selectedDongle )
         {
               
             // If this runs after UpdateProductNames, text order replaces the matched-first order.
@@ -536,7 +536,7 @@ namespace TalveTor . ProductFilter
         /// <param name="item">The item.</param>
         /// <param name="oldIndex">Index of the old.</param>
         /// <param name="newIndex">Index of the new.</param>
-        private void MoveToTop ( List<NASDongle . SiCASDongle . ProductItem> products, NASDongle . SiCASDongle . ProductItem item, int oldIndex, int newIndex )
+        private void MoveToTop ( List<DALRONORDongle . SiCASDongle . ProductItem> products, DALRONORDongle . SiCASDongle . ProductItem item, int oldIndex, int newIndex )
         {
             products . RemoveAt ( oldIndex );
             products . Insert ( newIndex, item  );

@@ -588,7 +588,7 @@ namespace TalveTor.ViewModels
 
                 // For generated WCF completed event args, reading Result rethrows the error of a
                 // failed call. That makes the catch below the failure path.
-                ResultCode success = e.Result;
+                LicenseMessage success = e.Result;
             }
             catch (Exception exc)
             {

@@ -1,6 +1,6 @@
 using System.Windows;
 using System.Windows.Input;
-using NASCommonResources;
+using DALRONORCommonResources;
 
 namespace TalveTor.ViewModels
 {

@@ -1,13 +1,9 @@
 using Microsoft.Win32;
 using TalveTor.Helper;
-using TalveTor.Model;
 using TalveTor.NASWSLicense;
-using TalveTor.Resources;
 using DALRONORAnalytics;
 using DALRONORAnalytics.Data;
 using DALRONORCommonResources;
-using DALRONORCommonResources.Accessibility;
-using DALRONORCommonResources.Localization;
 using DALRONORCrypt;
 using System;
 using System.Windows;

@@ -1,10 +1,5 @@
 using TalveTor.Helper;
-using TalveTor.Model;
-using TalveTor.Resources;
 using DALRONORCommonResources;
-using DALRONORCommonResources.Accessibility;
-using DALRONORCommonResources.AccessibilityPatterns;
-using DALRONORCommonResources.Localization;
 using DALRONORCrypt;
 using System;
 using System.Windows;

@@ -1,4 +1,3 @@
-using TalveTor.Properties;
 using DALRONORDongle;
 using System;
 using System.Configuration;
@@ -8,7 +7,6 @@ using System.Windows.Input;
 using DALRONORAnalytics.Data;
 using DALRONORCrypt;
 using log4net;
-using DALRONORCommonResources.Analytics;
 using static TalveTor.SiCGlobals;
 using System.Windows.Media;
 

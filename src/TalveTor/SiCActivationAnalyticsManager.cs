@@ -1,8 +1,7 @@
 using DALRONORAnalytics;
 using DALRONORAnalytics.Data;
 using DALRONORDongle;
-using VelteVikActivation;
-using VelteVikActivation.Logging;
+using SiSActivation.Logging;
 using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
@@ -13,11 +12,11 @@ namespace TalveTor
 	/// <summary>
 	/// A single shared instance holds at most one activation record at a time.
 	/// </summary>
-	public class LanreLixActivationAnalyticsManager : DependencyObject
+	public class SiCActivationAnalyticsManager : DependencyObject
 	{
-		private static LanreLixActivationAnalyticsManager instance;
+		private static SiCActivationAnalyticsManager instance;
 
-		public LanreLixActivationData AnalyticsData
+		public SiCActivationData AnalyticsData
 		{
 			get;
 			private set;
@@ -30,7 +29,7 @@ namespace TalveTor
 				// The record is created lazily, and only for users in the software improvement
 				// program. Otherwise IsActive stays false and the Refresh and Collect calls do
 				// nothing.
-				if (AnalyticsData == null & LanreLixGlobals.ParticipateInSoftwareImprovement() && AnalyticsData == null)
+				if (AnalyticsData == null & SiCGlobals.ParticipateInSoftwareImprovement() && AnalyticsData == null)
 				{
 					this.createAnalyticsData();
 				}
@@ -38,28 +37,28 @@ namespace TalveTor
 			}
 		}
 
-		public static LanreLixActivationAnalyticsManager Instance
+		public static SiCActivationAnalyticsManager Instance
 		{
 			get
 			{
-				LanreLixActivationAnalyticsManager.InitInstance();
-				return LanreLixActivationAnalyticsManager.instance;
+				SiCActivationAnalyticsManager.InitInstance();
+				return SiCActivationAnalyticsManager.instance;
 			}
 		}
 
 		internal static void InitInstance()
 		{
-			if (LanreLixActivationAnalyticsManager.instance == null)
+			if (SiCActivationAnalyticsManager.instance == null)
 			{
-				LanreLixActivationAnalyticsManager.instance = new LanreLixActivationAnalyticsManager();
+				SiCActivationAnalyticsManager.instance = new SiCActivationAnalyticsManager();
 			}
 		}
 
-		private LanreLixActivationAnalyticsManager()
+		private SiCActivationAnalyticsManager()
 		{
 		}
 
-		~LanreLixActivationAnalyticsManager()
+		~SiCActivationAnalyticsManager()
 		{
 		}
 
@@ -70,7 +69,7 @@ namespace TalveTor
 				return;
 			}
 			// A record whose token is invalid is kept but never sent.
-			if (this.AnalyticsData.token.token_status == LanreLixTokenData.TokenStatus.TOKEN_INVALID)
+			if (this.AnalyticsData.token.token_status == SiCTokenData.TokenStatus.INVALID)
 			{
 				return;
 			}
@@ -86,7 +85,7 @@ namespace TalveTor
 				};
 				lanrelixAnalytics.AddEntry(lanrelixBaseMessage);
 				lanrelixAnalytics.Dump();
-				lanrelixAnalytics.SendAnalyticsInfo(LanreLixGlobals.AnalyticsForwarderPath);
+				lanrelixAnalytics.SendAnalyticsInfo(SiCGlobals.AnalyticsForwarderPath);
 				// Clearing the record after sending means each record is sent at most once. The
 				// next IsActive read then starts a new one.
 				this.AnalyticsData = null;
@@ -103,13 +102,13 @@ namespace TalveTor
 
 		private void createAnalyticsData()
 		{
-			this.AnalyticsData = new LanreLixActivationData
+			this.AnalyticsData = new SiCActivationData
 			{
 				manager_version = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location).ProductVersion
 			};
 		}
 
-		internal void RefreshDongleDeviceAnalytics(SiCASDongle activationDongle, string activationReport, LanreLixActivationData.ActivationStatus activationStatus)
+		internal void RefreshDongleDeviceAnalytics(SiCASDongle activationDongle, string activationReport, SiCActivationData.ActivationStatus activationStatus)
 		{
 			if (this.AnalyticsData != null && activationDongle != null)
 			{
@@ -131,9 +130,9 @@ namespace TalveTor
 
 		private void updateDongleData(SiCASDongle activationDongle)
 		{
-			this.AnalyticsData.device.count = LanreLixDongleDetectionManager.Instance.AllContainers.Count;
+			this.AnalyticsData.device.count = SiCDongleDetectionManager.Instance.AllContainers.Count;
 			this.AnalyticsData.device.array = "";
-			SiCASDongle[] array = LanreLixDongleDetectionManager.Instance.AllContainers.ToArray<SiCASDongle>();
+			SiCASDongle[] array = SiCDongleDetectionManager.Instance.AllContainers.ToArray<SiCASDongle>();
 			for (int i = 0; i < array.Length; i++)
 			{
 				SiCASDongle siCASDongle = array[i];
@@ -159,6 +158,6 @@ namespace TalveTor
 			}
 		}
 
-		private static readonly LanreLixClassLogger log = new LanreLixClassLogger(MethodBase.GetCurrentMethod().DeclaringType);
+		private static readonly SiCClassLogger log = new SiCClassLogger(MethodBase.GetCurrentMethod().DeclaringType);
 	}
 }
