@@ -4,7 +4,7 @@ namespace TalveTor.NASWSLicense {
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
-    [System.ServiceModel.ServiceContractAttribute(ConfigurationName="NASWSLicense.SiASWSILicense")]
+    [System.ServiceModel.ServiceContractAttribute()]
     public interface SiASWSILicense {
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/SiASWSILicense/GetFirmCodes", ReplyAction="http://tempuri.org/SiASWSILicense/GetFirmCodesResponse")]
