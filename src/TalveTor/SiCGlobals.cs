@@ -48,7 +48,7 @@ namespace TalveTor
         /// <summary>
         /// Creates the product filter from the settings ProductFilterEnabled and ReadProductsFromConfig.
         /// </summary>
-        internal static void CreateProductManager()
+        public static void CreateProductManager()
         {
             ProductMngr = ProductManager.CreateInstance(Setting("ProductFilterEnabled"), Setting("ReadProductsFromConfig"));
         }
