@@ -8,8 +8,7 @@ namespace TalveTor.Tests
     public class ProductFilterTests
     {
         /// <summary>
-        /// ProductManager is internal, and Mono cannot read TalveTor.exe's friend assemblies (its
-        /// WPF ThemeInfo attribute does not load here): it is reached by reflection.
+        /// Internal, so reached by reflection, as Internal.Call says.
         /// </summary>
         private static readonly Type ProductManager = typeof(SiCDongleDetectionManager).Assembly.GetType("TalveTor.ProductFilter.ProductManager");
 

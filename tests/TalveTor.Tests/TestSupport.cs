@@ -1,5 +1,7 @@
 using System.Collections.Concurrent;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using DALRONORDongle;
 using Xunit;
@@ -43,6 +45,19 @@ namespace TalveTor.Tests
         {
             SiCASDongle.ContainersFile = Path.Combine(Path.GetTempPath(), "TalveTor.Tests." + Path.GetRandomFileName() + ".xml");
             File.WriteAllText(SiCASDongle.ContainersFile, "<Containers>" + containerElements + "</Containers>");
+        }
+    }
+
+    internal static class Internal
+    {
+        /// <summary>
+        /// Calls an internal method of the program by reflection: Mono cannot read TalveTor.exe's
+        /// friend assemblies, since its WPF ThemeInfo attribute does not load here.
+        /// </summary>
+        public static void Call(object target, string method, params object[] args)
+        {
+            target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args.Select(a => a.GetType()).ToArray(), null)
+                  .Invoke(target, args);
         }
     }
 }
