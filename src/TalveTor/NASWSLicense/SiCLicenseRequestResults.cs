@@ -16,17 +16,14 @@ namespace TalveTor.NASWSLicense
     }
 
     /// <summary>
-    /// The answer to a DownloadActivateContext request: the service's code and the encrypted context.
+    /// The answer to a DownloadActivateContext request: the service's code and the encrypted
+    /// context, which installs like a package.
     /// </summary>
-    public class SiCDownloadContextRequestResult
+    public class SiCDownloadContextRequestResult : SiCActivateKeyRequestResult
     {
         public SiCDownloadContextRequestResult(LicenseMessageCodes code, string content)
+            : base(code, content)
         {
-            Success = code;
-            Content = content;
         }
-
-        public LicenseMessageCodes Success { get; private set; }
-        public string Content { get; private set; }
     }
 }
