@@ -233,13 +233,7 @@ namespace TalveTor.ViewModels
             SiCDongleDetectionManager.Instance.doFirmwareWarning += Dongle_DoFirmwareUpdateWarning;
 
             //reinit licensekey
-            _licensekeyViewModel.LicenseKeyNext += Licensekey_LicenseKeyNext;
-            _licensekeyViewModel.ProofLicenseSucc += Licensekey_ProofLicenseSucc;
             _licensekeyViewModel.ProofLicenseFail += Licensekey_ProofLicenseFail;
-            _licensekeyViewModel.ProofLicenseLock += Licensekey_ProofLicenseLock;
-
-            _dongleInfoViewModel.DisableTabs += DongleInfo_DisableTabs;
-            _dongleInfoViewModel.EnableTabs += DongleInfo_EnableTabs;
 
             // initialize analytics
             SiCActivationAnalyticsManager analytics = SiCActivationAnalyticsManager.Instance;
@@ -281,7 +275,7 @@ namespace TalveTor.ViewModels
         private static void OnIsEnabledDongleChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             if(!SiCGlobals.IsFaceliftActive)
-                NextTabItem(d, typeof(SiCLicensekeyViewModel));
+                NextTabItem(d, typeof(SiCDongleViewModel));
         }
 
         private static void OnIsEnabledLicenseChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)

@@ -9,8 +9,8 @@ namespace TalveTor.Windows
     public partial class SiCMessageBoxWindow
     {
         /// <summary>
-        /// Shared by every call; it starts as No, and closing the themed dialog any way other than
-        /// a button leaves the previous call's result in place.
+        /// Shared by every call; each themed call starts it as No, so closing the themed dialog any
+        /// way other than a button answers No.
         /// </summary>
         private static MessageBoxResult _result = No;
         private static SiCMessageBoxWindow _messageBox;
@@ -31,6 +31,7 @@ namespace TalveTor.Windows
 
                 SetfButtonsVisibility(button);
                 SetMessageBoxImage(image);
+                _result = No;
                 // ShowDialog blocks until Button_Click closes the window, so _result is already
                 // set when Show returns.
                 _messageBox.ShowDialog();
