@@ -31,7 +31,7 @@ namespace TalveTor . ProductFilter
         /// </value>
         private bool isAborted;
         /// <summary>
-        /// Raises the <see cref="E:System.ComponentModel.BackgroundWorker.DoWork" /> event. Is override with try/cath.
+        /// Raises the <see cref="E:System.ComponentModel.BackgroundWorker.DoWork" /> event. Is override with try/catch.
         /// </summary>
         /// <param name="e">An <see cref="T:System.ComponentModel.DoWorkEventArgs" /> that contains the event data.</param>
         protected override void OnDoWork (DoWorkEventArgs e)
@@ -227,7 +227,7 @@ namespace TalveTor . ProductFilter
         private static ConfigurationPropertyCollection _properties;
         private static ConfigurationProperty _propOriginalName;
         private static ConfigurationProperty _propTitle;
-        private static ConfigurationProperty _propCounterd;
+        private static ConfigurationProperty _propCountered;
 
         /// <summary>
         /// Gets the collection of properties.
@@ -254,7 +254,7 @@ namespace TalveTor . ProductFilter
                                                      typeof ( string ),
                                                      null,
                                                      ConfigurationPropertyOptions . IsKey );
-            _propCounterd = new ConfigurationProperty ( "Countered",
+            _propCountered = new ConfigurationProperty ( "Countered",
                                                         typeof ( string ),
                                                         null,
                                                         ConfigurationPropertyOptions . IsKey );
@@ -262,7 +262,7 @@ namespace TalveTor . ProductFilter
                           {
                                   _propOriginalName,
                                   _propTitle,
-                                  _propCounterd
+                                  _propCountered
                           };
         }
 
@@ -316,8 +316,8 @@ namespace TalveTor . ProductFilter
         {
             // The flag is stored as text. A missing attribute reads as false, and anything other
             // than true or false in any letter case makes Boolean.Parse throw FormatException.
-            get { return Boolean . Parse ( this [ _propCounterd ] as string ?? "false" ); }
-            set { this [ _propCounterd ] = value . ToString ( ); }
+            get { return Boolean . Parse ( this [ _propCountered ] as string ?? "false" ); }
+            set { this [ _propCountered ] = value . ToString ( ); }
         }
 
     }

@@ -89,10 +89,10 @@ namespace TalveTor . Behaviors
             }
         }
 
-        private bool TextBoxTextAllowed ( string Text2 )
+        private bool TextBoxTextAllowed ( string text )
         {
 
-            return Array.TrueForAll ( Text2 . ToCharArray ( ), c => c == '-' || Char.IsLetterOrDigit ( c ) );
+            return Array.TrueForAll ( text . ToCharArray ( ), c => c == '-' || Char.IsLetterOrDigit ( c ) );
         }
     }
 }

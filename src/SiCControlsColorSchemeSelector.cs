@@ -112,7 +112,7 @@ namespace TalveTor . CustomControls
             CurrentBrightSignatureColorTheme = defaultTheme;
 
             // Enumerate command line arguments
-            string key = _brightSignaturetColorThemeCmdLineArg;
+            string key = _brightSignatureColorThemeCmdLineArg;
 
             if ( !ExecuteOnMatch ( args,
                                    key,
@@ -324,7 +324,7 @@ namespace TalveTor . CustomControls
         /// <summary>
         /// Argument for color theme during the selection of bright signature colors.
         /// </summary>
-        private const string _brightSignaturetColorThemeCmdLineArg = "bscolortheme";
+        private const string _brightSignatureColorThemeCmdLineArg = "bscolortheme";
 
         /// <summary>
         /// Argument for dark color scheme.

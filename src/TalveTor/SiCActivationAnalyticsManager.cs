@@ -132,11 +132,11 @@ namespace TalveTor
 		{
 			this.AnalyticsData.device.count = SiCDongleDetectionManager.Instance.AllContainers.Count;
 			this.AnalyticsData.device.array = "";
-			SiCASDongle[] array = SiCDongleDetectionManager.Instance.AllContainers.ToArray<SiCASDongle>();
-			for (int i = 0; i < array.Length; i++)
+			SiCASDongle[] containers = SiCDongleDetectionManager.Instance.AllContainers.ToArray<SiCASDongle>();
+			for (int i = 0; i < containers.Length; i++)
 			{
-				SiCASDongle siCASDongle = array[i];
-				if (siCASDongle != null)
+				SiCASDongle container = containers[i];
+				if (container != null)
 				{
 					if (i > 0)
 					{
@@ -144,7 +144,7 @@ namespace TalveTor
 						this.AnalyticsData.device.array += ";";
 					}
 					LanreLixDeviceData deviceData = this.AnalyticsData.device;
-					deviceData.array += siCASDongle.Serialnumber;
+					deviceData.array += container.Serialnumber;
 				}
 			}
 			this.AnalyticsData.device.status = (activationDongle.IsLocked ? "Locked" : "Ready");

@@ -421,8 +421,8 @@ namespace TalveTor.ViewModels
                         try
                         {
                             LicenseMessage responseMsg = license.DownloadActivateContext(SiCASCrypt.EncryptString(licenseKey, SiCGlobals.activationKeyPassWord));
-                            SiCDownloadContextRequestResult message2 = new SiCDownloadContextRequestResult(responseMsg.MessageCode, (string)responseMsg.Content);
-                            success = ProcessDownloadContextResultMessage(message2, licenseKey, firmCode, container, out resultMessage);
+                            SiCDownloadContextRequestResult downloadContextResult = new SiCDownloadContextRequestResult(responseMsg.MessageCode, (string)responseMsg.Content);
+                            success = ProcessDownloadContextResultMessage(downloadContextResult, licenseKey, firmCode, container, out resultMessage);
                         }
                         catch
                         {
@@ -588,7 +588,7 @@ namespace TalveTor.ViewModels
 
                 // For generated WCF completed event args, reading Result rethrows the error of a
                 // failed call. That makes the catch below the failure path.
-                LicenseMessage success = e.Result;
+                LicenseMessage result = e.Result;
             }
             catch (Exception exc)
             {
@@ -640,13 +640,13 @@ namespace TalveTor.ViewModels
             {
                 // Convert.ToUInt32 throws OverflowException for a negative code or one above
                 // uint.MaxValue. Such an exception escapes Array.Sort.
-                bool isStandard1 = SiCDongleDetectionManager.IsActFirmCode(Convert.ToUInt32(code1));
-                bool isStandard2 = SiCDongleDetectionManager.IsActFirmCode(Convert.ToUInt32(code2));
-                if ((container.IsActContainer && isStandard1 && !isStandard2) || (!container.IsActContainer && !isStandard1 && isStandard2))
+                bool isActFirmCode1 = SiCDongleDetectionManager.IsActFirmCode(Convert.ToUInt32(code1));
+                bool isActFirmCode2 = SiCDongleDetectionManager.IsActFirmCode(Convert.ToUInt32(code2));
+                if ((container.IsActContainer && isActFirmCode1 && !isActFirmCode2) || (!container.IsActContainer && !isActFirmCode1 && isActFirmCode2))
                 {
                     return -1;
                 }
-                else if ((container.IsActContainer && !isStandard1 && isStandard2) || (!container.IsActContainer && isStandard1 && !isStandard2))
+                else if ((container.IsActContainer && !isActFirmCode1 && isActFirmCode2) || (!container.IsActContainer && isActFirmCode1 && !isActFirmCode2))
                 {
                     return 1;
                 }

@@ -182,7 +182,7 @@ namespace TalveTor.ViewModels
 
             license.CanActivateLicenseCompleted += license_CanActivateLicenseCompleted;
             license.CanActivateLicense2Completed += license_CanActivateLicense2Completed;
-            license.GetProductTicketInfoFromTicketCompleted += license_GetProductFromTicketCompleted;
+            license.GetProductTicketInfoFromTicketCompleted += license_GetProductTicketInfoFromTicketCompleted;
             license.GetLicensingSystemTypeCompleted += GetLicensingSystemTypeCompleted;
         }
 
@@ -233,7 +233,7 @@ namespace TalveTor.ViewModels
         /// spinner running, so the next handler is responsible for clearing it. Every other outcome
         /// ends the chain here.
         /// </summary>
-        private void OnCanActivateLicense(LicenseMessage ReturnCanActivateLicenseMessage)
+        private void OnCanActivateLicense(LicenseMessage canActivateLicenseMessage)
         {
             bool successful = false;
             
@@ -251,7 +251,7 @@ namespace TalveTor.ViewModels
 
                 // SiCGlobals.isLicenseOK bypasses the service verdict and treats any result as
                 // success.
-                if (ReturnCanActivateLicenseMessage.MessageCode == LicenseMessageCodes.SuccessfulCanActivateLicense || SiCGlobals.isLicenseOK)
+                if (canActivateLicenseMessage.MessageCode == LicenseMessageCodes.SuccessfulCanActivateLicense || SiCGlobals.isLicenseOK)
                 {
                     license.GetProductTicketInfoFromTicketAsync(SiCASCrypt.EncryptString(LicenseKeyText.Trim(), SiCGlobals.activationKeyPassWord));
                     successful = true;
@@ -262,7 +262,7 @@ namespace TalveTor.ViewModels
                         analyticsManager.AnalyticsData.token.token_status = SiCTokenData.TokenStatus.VALID;
                     }
                 }
-                else if (ReturnCanActivateLicenseMessage.MessageCode == LicenseMessageCodes.ExceptionMaxLicenseCountReached)
+                else if (canActivateLicenseMessage.MessageCode == LicenseMessageCodes.ExceptionMaxLicenseCountReached)
                 {
                     LicenseMessage = SiCResourceManager.GetResourceString(SiCResourceManager.SiEStringResource.MSG_Max_License_Count_is_Reached);
 
@@ -322,7 +322,7 @@ namespace TalveTor.ViewModels
         /// system type lookup. Otherwise it finishes the check and declares the dongle scheme
         /// available.
         /// </summary>
-        private void license_GetProductFromTicketCompleted(object sender, GetProductTicketInfoFromTicketCompletedEventArgs e)
+        private void license_GetProductTicketInfoFromTicketCompleted(object sender, GetProductTicketInfoFromTicketCompletedEventArgs e)
         {
             bool successful = false;
 
@@ -332,12 +332,12 @@ namespace TalveTor.ViewModels
 
                 if (licenseMessage.MessageCode == LicenseMessageCodes.SuccessfulGetProductTicketInfoFromTicket || SiCGlobals.isLicenseOK)
                 {
-                    string productTickedInfoString = (string)licenseMessage.Content;
+                    string productTicketInfoString = (string)licenseMessage.Content;
                     // An empty product info string counts as an invalid key unless isLicenseOK is
                     // set.
-                    if (!string.IsNullOrEmpty(productTickedInfoString) || SiCGlobals.isLicenseOK)
+                    if (!string.IsNullOrEmpty(productTicketInfoString) || SiCGlobals.isLicenseOK)
                     {
-                        ProductTicketInfo = productTickedInfoString;
+                        ProductTicketInfo = productTicketInfoString;
                         // Licensekey is set only here, to the trimmed text, once the product
                         // lookup has succeeded.
                         Licensekey = LicenseKeyText.Trim();

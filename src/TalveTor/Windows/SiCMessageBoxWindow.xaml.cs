@@ -29,7 +29,7 @@ namespace TalveTor.Windows
                     PART_WindowHeadline = { Text = caption }
                 };
 
-                SetfButtonsVisibility(button);
+                SetButtonsVisibility(button);
                 SetMessageBoxImage(image);
                 _result = No;
                 // ShowDialog blocks until Button_Click closes the window, so _result is already
@@ -47,7 +47,7 @@ namespace TalveTor.Windows
 
         }
 
-        private static void SetfButtonsVisibility(MessageBoxButton button)
+        private static void SetButtonsVisibility(MessageBoxButton button)
         {
             switch (button)
             {
