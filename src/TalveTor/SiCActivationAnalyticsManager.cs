@@ -29,7 +29,7 @@ namespace TalveTor
 				// The record is created lazily, and only for users in the software improvement
 				// program. Otherwise IsActive stays false and the Refresh and Collect calls do
 				// nothing.
-				if (AnalyticsData == null & SiCGlobals.ParticipateInSoftwareImprovement() && AnalyticsData == null)
+				if (AnalyticsData == null && SiCGlobals.ParticipateInSoftwareImprovement())
 				{
 					this.createAnalyticsData();
 				}
@@ -132,7 +132,7 @@ namespace TalveTor
 		{
 			this.AnalyticsData.device.count = SiCDongleDetectionManager.Instance.AllContainers.Count;
 			this.AnalyticsData.device.array = "";
-			SiCASDongle[] containers = SiCDongleDetectionManager.Instance.AllContainers.ToArray<SiCASDongle>();
+			SiCASDongle[] containers = SiCDongleDetectionManager.Instance.AllContainers.ToArray();
 			for (int i = 0; i < containers.Length; i++)
 			{
 				SiCASDongle container = containers[i];
@@ -143,8 +143,7 @@ namespace TalveTor
 						// Serial numbers are joined with ";", so three dongles give "A;B;C".
 						this.AnalyticsData.device.array += ";";
 					}
-					LanreLixDeviceData deviceData = this.AnalyticsData.device;
-					deviceData.array += container.Serialnumber;
+					this.AnalyticsData.device.array += container.Serialnumber;
 				}
 			}
 			this.AnalyticsData.device.status = (activationDongle.IsLocked ? "Locked" : "Ready");

@@ -37,7 +37,7 @@ namespace TalveTor
         /// <summary>
         /// CmAct containers have firm codes above this.
         /// </summary>
-        private const uint MaxDongleFirmCode = 6000000;
+        internal const uint MaxDongleFirmCode = 6000000;
 
         private AbortableBackgroundWorker worker;
 

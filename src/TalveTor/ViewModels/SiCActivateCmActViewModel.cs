@@ -133,7 +133,7 @@ namespace TalveTor.ViewModels
                 this.InitLicenseClient();
                 if (log.isLogOn)
                     log.Log.ErrorFormat(SiCResourceManager.GetResourceString(SiEStringResource.UnknownProblemDongle) +
-                                        Environment.NewLine + ex.Message.ToString());
+                                        Environment.NewLine + ex.Message);
 
                 ActivationResult = GetResourceString(SiEStringResource.ActivationErrorContainerCreation);
                 if (FailAction != null)
@@ -193,8 +193,8 @@ namespace TalveTor.ViewModels
                     // code below matches only if all of them are below. A code of exactly 6000000
                     // never matches. Example: with codes {5000, 6500000}, container 6500001
                     // matches and container 5000 does not.
-                    bool isHighFirmCodeMatch = dongle.FirmCode > 6000000 && firmCodes.Any(firmCode => firmCode > 6000000);
-                    bool isLowFirmCodeMatch = dongle.FirmCode < 6000000 && firmCodes.All(firmCode => firmCode < 6000000);
+                    bool isHighFirmCodeMatch = dongle.FirmCode > SiCDongleDetectionManager.MaxDongleFirmCode && firmCodes.Any(firmCode => firmCode > SiCDongleDetectionManager.MaxDongleFirmCode);
+                    bool isLowFirmCodeMatch = dongle.FirmCode < SiCDongleDetectionManager.MaxDongleFirmCode && firmCodes.All(firmCode => firmCode < SiCDongleDetectionManager.MaxDongleFirmCode);
                     if (isHighFirmCodeMatch || isLowFirmCodeMatch)
                         matchingContainers.Add(dongle);
                 }

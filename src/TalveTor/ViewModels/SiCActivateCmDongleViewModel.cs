@@ -71,7 +71,7 @@ namespace TalveTor.ViewModels
             SelectedIndex = 0;
             // With Dongles null, the null-conditional comparison is false, so the button is
             // enabled even when no list exists.
-            IsButtonActivateLicenseEnabled = SiCDongleDetectionManager.Instance.Dongles?.Count == 0 ? false : true;
+            IsButtonActivateLicenseEnabled = SiCDongleDetectionManager.Instance.Dongles?.Count != 0;
         }
         #endregion
 

@@ -224,7 +224,7 @@ namespace TalveTor.ViewModels
 
                 if (log.isLogOn)
                 {
-                    log.Log.ErrorFormat(SiCResourceManager.GetResourceString(SiCResourceManager.SiEStringResource.IDS_Error_While_Trying_To_ActivateKey) + Environment.NewLine + exc.Message.ToString());
+                    log.Log.ErrorFormat(SiCResourceManager.GetResourceString(SiCResourceManager.SiEStringResource.IDS_Error_While_Trying_To_ActivateKey) + Environment.NewLine + exc.Message);
                 }
 
                 if (analytics.IsActive)
@@ -463,7 +463,7 @@ namespace TalveTor.ViewModels
             {
                 if (log.isLogOn)
                 {
-                    log.Log.ErrorFormat(SiCResourceManager.GetResourceString(SiCResourceManager.SiEStringResource.IDS_Error_While_Trying_To_ActivateKey) + Environment.NewLine + exc.Message.ToString());
+                    log.Log.ErrorFormat(SiCResourceManager.GetResourceString(SiCResourceManager.SiEStringResource.IDS_Error_While_Trying_To_ActivateKey) + Environment.NewLine + exc.Message);
                 }
 
                 if (SiCActivationAnalyticsManager.Instance.IsActive)
@@ -547,7 +547,7 @@ namespace TalveTor.ViewModels
             {
                 if (log.isLogOn)
                 {
-                    log.Log.ErrorFormat(SiCResourceManager.GetResourceString(SiCResourceManager.SiEStringResource.IDS_Error_While_Trying_To_ActivateKey) + Environment.NewLine + exc.Message.ToString());
+                    log.Log.ErrorFormat(SiCResourceManager.GetResourceString(SiCResourceManager.SiEStringResource.IDS_Error_While_Trying_To_ActivateKey) + Environment.NewLine + exc.Message);
                 }
 
                 resultMessage = SiCResourceManager.GetResourceString(SiCResourceManager.SiEStringResource.IDS_Activation_Fail);
@@ -598,7 +598,7 @@ namespace TalveTor.ViewModels
 
                 if (log.isLogOn)
                 {
-                    log.Log.ErrorFormat(SiCResourceManager.GetResourceString(SiCResourceManager.SiEStringResource.IDS_Error_While_Trying_To_ActivateKey) + Environment.NewLine + exc.Message.ToString());
+                    log.Log.ErrorFormat(SiCResourceManager.GetResourceString(SiCResourceManager.SiEStringResource.IDS_Error_While_Trying_To_ActivateKey) + Environment.NewLine + exc.Message);
                 }
 
                 if (analytics.IsActive)

@@ -650,7 +650,7 @@ namespace TalveTor.ViewModels
             try
             {
                 SiCGlobals.firmwareToCheck = new Version(ConfigurationManager.AppSettings["MinFirmwareVersion"]);
-                SiCGlobals.doAutoStartFirmwareUpdate = ConfigurationManager.AppSettings["AutoStartFirmwareUpdate"].ToLower() == "true" ? true : false;
+                SiCGlobals.doAutoStartFirmwareUpdate = ConfigurationManager.AppSettings["AutoStartFirmwareUpdate"].ToLower() == "true";
             }
             catch
             {
