@@ -169,7 +169,7 @@ namespace TalveTor.ViewModels
                     // responsive. Because of that, every read or write of a dependency property
                     // inside it goes through Dispatcher.Invoke. The out value is captured by the
                     // lambda and is only read after the await completes.
-                    ActivationSuccessInfo success = await Task.Run(() => DoActivateLicense(activationContainer, licenseKey, out resultMessage));        // po kliku na gumb v ozadju čaka, UI pa ne zaklene
+                    ActivationSuccessInfo success = await Task.Run(() => DoActivateLicense(activationContainer, licenseKey, out resultMessage));
                     ActivationResult = resultMessage;
 
                     if (success.Success)
@@ -688,7 +688,7 @@ namespace TalveTor.ViewModels
         public virtual void OnUnload() { }
 
         /// <summary>
-        /// Helperstruct for saving the result of the asynchrone activation
+        /// Holds the result of the asynchronous activation
         /// </summary>
         private class ActivationSuccessInfo
         {

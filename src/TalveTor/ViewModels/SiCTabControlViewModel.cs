@@ -646,7 +646,7 @@ namespace TalveTor.ViewModels
         /// </summary>
         private void OnTabControlLoaded(object sender)
         {
-            // get mininmum firmware update
+            // get minimum firmware version
             try
             {
                 SiCGlobals.firmwareToCheck = new Version(ConfigurationManager.AppSettings["MinFirmwareVersion"]);
